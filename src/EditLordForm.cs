@@ -546,8 +546,8 @@ namespace EditLord
         {
             listBox3.Items.Clear();
             // The main hero is always the first entry, then the spouse if there is one, then every
-            // other clan hero. The main hero is skipped in the clan loop so it is listed only
-            // once.
+            // other clan hero. The main hero and the spouse are skipped in the clan loop so each
+            // is listed only once.
             listBox3.Items.Add(new HeroInfo(Hero.MainHero.Name.ToString(), Hero.MainHero));
             if (Hero.MainHero.Spouse != null)
             {
@@ -556,7 +556,7 @@ namespace EditLord
 
             foreach (Hero companion in Hero.MainHero.Clan.Heroes)
             {
-                if (companion != Hero.MainHero)
+                if (companion != Hero.MainHero && companion != Hero.MainHero.Spouse)
                 {
                     listBox3.Items.Add(new HeroInfo(companion.Name.ToString(), companion));
                 }
@@ -825,6 +825,121 @@ namespace EditLord
                 }
 
             }
+        }
+
+        private void EditLordForm_Load(object sender, EventArgs e)
+        {
+            // listBox4 holds the main hero's clan settlements that have a Town, for the town and
+            // bring-me buttons.
+            foreach (Settlement settlement in Hero.MainHero.Clan.Settlements)
+            {
+                if (settlement.Town != null)
+                {
+                    listBox4.Items.Add(settlement);
+                }
+            }
+        }
+
+        private void EditLordForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            this.fixMaxHitPoints();
+            this.fixSkillPoints();
+        }
+
+        private void perkBox_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            HeroInfo heroInfo = this.listBox3.SelectedItem as HeroInfo;
+            if (heroInfo != null)
+            {
+                this.setPerkValue(heroInfo.hero, (PerkObject)this.perkBox.Items[e.Index], e.NewValue == CheckState.Checked);
+            }
+        }
+
+        private void UpdateHeroInfo(HeroInfo heroInfo)
+        {
+            // Each control fires its handler as it is loaded; every handler then writes back the
+            // value the hero already has, so loading changes nothing on the hero.
+            Hero hero = heroInfo.hero;
+            this.numValueRenown.Value = (decimal)hero.Clan.Renown;
+            this.numValueInfluence.Value = (decimal)hero.Clan.Influence;
+            this.numHeroTraitValor.Value = hero.GetTraitLevel(DefaultTraits.Valor);
+            this.numHeroTraitMercy.Value = hero.GetTraitLevel(DefaultTraits.Mercy);
+            this.numHeroTraitCalculating.Value = hero.GetTraitLevel(DefaultTraits.Calculating);
+            this.numHeroTraitGenerosity.Value = hero.GetTraitLevel(DefaultTraits.Generosity);
+            this.skillValueOneHanded.Value = hero.GetSkillValue(DefaultSkills.OneHanded);
+            this.skillValueTwoHanded.Value = hero.GetSkillValue(DefaultSkills.TwoHanded);
+            this.skillValuePolearm.Value = hero.GetSkillValue(DefaultSkills.Polearm);
+            this.skillValueBow.Value = hero.GetSkillValue(DefaultSkills.Bow);
+            this.skillValueCrossbow.Value = hero.GetSkillValue(DefaultSkills.Crossbow);
+            this.skillValueThrowing.Value = hero.GetSkillValue(DefaultSkills.Throwing);
+            this.skillValueRiding.Value = hero.GetSkillValue(DefaultSkills.Riding);
+            this.skillValueAthletics.Value = hero.GetSkillValue(DefaultSkills.Athletics);
+            this.skillValueCrafting.Value = hero.GetSkillValue(DefaultSkills.Crafting);
+            this.skillValueScouting.Value = hero.GetSkillValue(DefaultSkills.Scouting);
+            this.skillValueTactics.Value = hero.GetSkillValue(DefaultSkills.Tactics);
+            this.skillValueRoguery.Value = hero.GetSkillValue(DefaultSkills.Roguery);
+            this.skillValueCharm.Value = hero.GetSkillValue(DefaultSkills.Charm);
+            this.skillValueLeadership.Value = hero.GetSkillValue(DefaultSkills.Leadership);
+            this.skillValueTrade.Value = hero.GetSkillValue(DefaultSkills.Trade);
+            this.skillValueSteward.Value = hero.GetSkillValue(DefaultSkills.Steward);
+            this.skillValueMedicine.Value = hero.GetSkillValue(DefaultSkills.Medicine);
+            this.skillValueEngineering.Value = hero.GetSkillValue(DefaultSkills.Engineering);
+            this.foc1.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.OneHanded);
+            this.foc2.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.TwoHanded);
+            this.foc3.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Polearm);
+            this.foc4.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Bow);
+            this.foc5.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Crossbow);
+            this.foc6.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Throwing);
+            this.foc7.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Riding);
+            this.foc8.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Athletics);
+            this.foc9.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Crafting);
+            this.foc10.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Scouting);
+            this.foc11.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Tactics);
+            this.foc12.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Roguery);
+            this.foc13.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Charm);
+            this.foc14.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Leadership);
+            this.foc15.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Trade);
+            this.foc16.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Steward);
+            this.foc17.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Medicine);
+            this.foc18.Value = hero.HeroDeveloper.GetFocus(DefaultSkills.Engineering);
+            UpdatePerkBox();
+        }
+
+        private void UpdatePerkBox()
+        {
+            // Lists the perks whose required value the hero's skill reaches, checked where held.
+            this.perkBox.Items.Clear();
+            HeroInfo heroInfo = this.listBox3.SelectedItem as HeroInfo;
+            if (heroInfo != null)
+            {
+                foreach (PerkObject perkObject in PerkObject.All)
+                {
+                    if (perkObject != null && perkObject.Name != null && heroInfo.hero.GetSkillValue(perkObject.Skill) >= perkObject.RequiredSkillValue)
+                    {
+                        this.perkBox.Items.Add(perkObject, heroInfo.hero.GetPerkValue(perkObject));
+                    }
+                }
+            }
+        }
+
+        private void setPerkValue(Hero hero, PerkObject perk, bool value)
+        {
+            hero.SetPerkValueInternal(perk, value);
+        }
+
+        private void AddSkillLevel(Hero hero, SkillObject skill, int value)
+        {
+            // Sets the skill to value; a skill already there is left alone, XP included.
+            int change = value - hero.GetSkillValue(skill);
+            if (change != 0)
+            {
+                hero.HeroDeveloper.ChangeSkillLevel(skill, change, false);
+            }
+        }
+
+        private void setAttributeValue(Hero hero, CharacterAttribute attribute, int value)
+        {
+            hero.HeroDeveloper.AddAttribute(attribute, value - hero.GetAttributeValue(attribute), false);
         }
 
     }
