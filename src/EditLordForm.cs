@@ -908,6 +908,7 @@ namespace EditLord
         private void UpdatePerkBox()
         {
             // Lists the perks whose required value the hero's skill reaches, checked where held.
+            this.perkBox.BeginUpdate();
             this.perkBox.Items.Clear();
             HeroInfo heroInfo = this.listBox3.SelectedItem as HeroInfo;
             if (heroInfo != null)
@@ -920,6 +921,7 @@ namespace EditLord
                     }
                 }
             }
+            this.perkBox.EndUpdate();
         }
 
         private void setPerkValue(Hero hero, PerkObject perk, bool value)
