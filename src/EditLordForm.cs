@@ -303,8 +303,10 @@ namespace EditLord
                         }
 
                         // Lowering happens after the raise and re-reads the live skill value, so
-                        // every skill ends at exactly num whether it started above or below.
-                        if (heroInfo.hero.GetSkillValue(skillObject) > num)
+                        // every skill ends at exactly num whether it started above or below. A
+                        // skill already at num passes here too, so its XP cleared by
+                        // ClearDeveloper is rebuilt.
+                        if (heroInfo.hero.GetSkillValue(skillObject) >= num)
                         {
                             heroInfo.hero.HeroDeveloper.SetInitialSkillLevel(skillObject, num);
                             heroInfo.hero.HeroDeveloper.InitializeSkillXp(skillObject);
@@ -367,7 +369,7 @@ namespace EditLord
                             heroInfo.hero.HeroDeveloper.ChangeSkillLevel(skillObject, num4, true);
                         }
 
-                        if (heroInfo.hero.GetSkillValue(skillObject) > num)
+                        if (heroInfo.hero.GetSkillValue(skillObject) >= num)
                         {
                             heroInfo.hero.HeroDeveloper.SetInitialSkillLevel(skillObject, num);
                             heroInfo.hero.HeroDeveloper.InitializeSkillXp(skillObject);
@@ -498,10 +500,11 @@ namespace EditLord
                             heroInfo.hero.HeroDeveloper.ChangeSkillLevel(skillObject, num4, true);
                         }
 
-                        // A skill still above the target after the raise is set down to it.
-                        // InitializeSkillXp then rebuilds the skill's XP so it matches the lowered
-                        // level, which keeps the level and XP from disagreeing.
-                        if (heroInfo.hero.GetSkillValue(skillObject) > num)
+                        // A skill at or above the target after the raise is set to it.
+                        // InitializeSkillXp then rebuilds the skill's XP, which ClearDeveloper
+                        // zeroed, so it matches the level, which keeps the level and XP from
+                        // disagreeing.
+                        if (heroInfo.hero.GetSkillValue(skillObject) >= num)
                         {
                             heroInfo.hero.HeroDeveloper.SetInitialSkillLevel(skillObject, num);
                             heroInfo.hero.HeroDeveloper.InitializeSkillXp(skillObject);

@@ -195,6 +195,10 @@ namespace EditLord.Tests
             Assert.Equal(new[] { "Sure Grip", "Quick Draw", "Long Stride" }, Held(hero));
             Assert.Equal(15, hero.Level);
 
+            // Again, with every skill already at the target: XP stays matched to the level.
+            Click(form.button6);
+            Assert.All(Skills.All, s => Assert.Equal(0, hero.HeroDeveloper.GetSkillXpProgress(s)));
+
             Click(form.button7);
             Assert.All(Attributes.All, a => Assert.Equal(5, hero.GetAttributeValue(a)));
             Assert.Equal(new[] { "Sure Grip", "Quick Draw", "Long Stride", "Steady Mount", "Rallying Cry" }, Held(hero));
