@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection.Emit;
 using System.Windows.Forms;
 using TaleWorlds.CampaignSystem;
 using TaleWorlds.Core;
@@ -781,7 +779,7 @@ namespace EditLord
                     }
                     // One copy of the hero's character is added to the main hero's party member
                     // roster. This needs the main hero to belong to a party.
-                    TaleWorlds.CampaignSystem.Hero.MainHero.PartyBelongedTo.Party.AddElementToMemberRoster(heroInfo.hero.CharacterObject, 1, false);
+                    Hero.MainHero.PartyBelongedTo.Party.AddElementToMemberRoster(heroInfo.hero.CharacterObject, 1, false);
                 }
             }
         }
