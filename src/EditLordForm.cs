@@ -274,17 +274,17 @@ namespace EditLord
             HeroInfo heroInfo = this.listBox3.SelectedItem as HeroInfo;
             if (heroInfo != null)
             {
-                // Preset targets: num is the skill level, num2 the focus per skill, num3 the
-                // attribute value. The other two presets use 150/2/5 and 75/1/3.
-                int num = 300;
-                int num2 = 5;
-                int num3 = 10;
+                // Preset targets: the skill level, the focus per skill and the attribute value. The
+                // other two presets use 150/2/5 and 75/1/3.
+                int skillLevel = 300;
+                int focus = 5;
+                int attributeValue = 10;
                 // ClearDeveloper runs first, so the attribute, skill and focus steps that follow
                 // start from the reset developer and not from the hero's earlier state.
                 heroInfo.hero.HeroDeveloper.ClearDeveloper();
                 foreach (CharacterAttribute characterAttribute in Attributes.All)
                 {
-                    this.setAttributeValue(heroInfo.hero, characterAttribute, num3);
+                    this.setAttributeValue(heroInfo.hero, characterAttribute, attributeValue);
                 }
                 foreach (SkillObject skillObject in Skills.All)
                 {
@@ -294,25 +294,25 @@ namespace EditLord
                         // The gap to the 300 target decides the path. A skill at 40 gives +260 and
                         // is raised. A skill at 320 gives -20, so nothing is added and it is
                         // lowered to 300 below.
-                        int num4 = num - skillValue;
-                        if (num4 > 0)
+                        int skillGap = skillLevel - skillValue;
+                        if (skillGap > 0)
                         {
-                            heroInfo.hero.HeroDeveloper.ChangeSkillLevel(skillObject, num4, true);
+                            heroInfo.hero.HeroDeveloper.ChangeSkillLevel(skillObject, skillGap, true);
                         }
 
                         // Lowering happens after the raise and re-reads the live skill value, so
-                        // every skill ends at exactly num whether it started above or below. A
-                        // skill already at num passes here too, so its XP cleared by
+                        // every skill ends at exactly skillLevel whether it started above or below. A
+                        // skill already at skillLevel passes here too, so its XP cleared by
                         // ClearDeveloper is rebuilt.
-                        if (heroInfo.hero.GetSkillValue(skillObject) >= num)
+                        if (heroInfo.hero.GetSkillValue(skillObject) >= skillLevel)
                         {
-                            heroInfo.hero.HeroDeveloper.SetInitialSkillLevel(skillObject, num);
+                            heroInfo.hero.HeroDeveloper.SetInitialSkillLevel(skillObject, skillLevel);
                             heroInfo.hero.HeroDeveloper.InitializeSkillXp(skillObject);
                         }
                         // AddFocus gets the difference between the target and the current focus,
-                        // so every skill ends with exactly num2 focus points. A skill with focus 1
+                        // so every skill ends at exactly the target focus. A skill with focus 1
                         // gets +4 and ends at 5.
-                        heroInfo.hero.HeroDeveloper.AddFocus(skillObject, num2 - heroInfo.hero.HeroDeveloper.GetFocus(skillObject), false);
+                        heroInfo.hero.HeroDeveloper.AddFocus(skillObject, focus - heroInfo.hero.HeroDeveloper.GetFocus(skillObject), false);
 
                     }
                 }
@@ -348,31 +348,31 @@ namespace EditLord
             {
                 // Same preset steps with smaller targets. Only perks whose RequiredSkillValue is
                 // at most 150 are granted below.
-                int num = 150;
-                int num2 = 2;
-                int num3 = 5;
+                int skillLevel = 150;
+                int focus = 2;
+                int attributeValue = 5;
                 heroInfo.hero.HeroDeveloper.ClearDeveloper();
                 foreach (CharacterAttribute characterAttribute in Attributes.All)
                 {
-                    this.setAttributeValue(heroInfo.hero, characterAttribute, num3);
+                    this.setAttributeValue(heroInfo.hero, characterAttribute, attributeValue);
                 }
                 foreach (SkillObject skillObject in Skills.All)
                 {
                     if (skillObject != null && skillObject.Name != null)
                     {
                         int skillValue = heroInfo.hero.GetSkillValue(skillObject);
-                        int num4 = num - skillValue;
-                        if (num4 > 0)
+                        int skillGap = skillLevel - skillValue;
+                        if (skillGap > 0)
                         {
-                            heroInfo.hero.HeroDeveloper.ChangeSkillLevel(skillObject, num4, true);
+                            heroInfo.hero.HeroDeveloper.ChangeSkillLevel(skillObject, skillGap, true);
                         }
 
-                        if (heroInfo.hero.GetSkillValue(skillObject) >= num)
+                        if (heroInfo.hero.GetSkillValue(skillObject) >= skillLevel)
                         {
-                            heroInfo.hero.HeroDeveloper.SetInitialSkillLevel(skillObject, num);
+                            heroInfo.hero.HeroDeveloper.SetInitialSkillLevel(skillObject, skillLevel);
                             heroInfo.hero.HeroDeveloper.InitializeSkillXp(skillObject);
                         }
-                        heroInfo.hero.HeroDeveloper.AddFocus(skillObject, num2 - heroInfo.hero.HeroDeveloper.GetFocus(skillObject), false);
+                        heroInfo.hero.HeroDeveloper.AddFocus(skillObject, focus - heroInfo.hero.HeroDeveloper.GetFocus(skillObject), false);
 
                     }
                 }
@@ -381,7 +381,7 @@ namespace EditLord
                     // The cut-off compares each perk's required skill value against the preset's
                     // skill level. A perk needing 175 is skipped here, and one needing 150 is
                     // granted.
-                    if (perkObject != null && perkObject.Name != null && (int)perkObject.RequiredSkillValue <= num)
+                    if (perkObject != null && perkObject.Name != null && (int)perkObject.RequiredSkillValue <= skillLevel)
                     {
                         setPerkValue(heroInfo.hero, perkObject, true);
                     }
@@ -474,48 +474,48 @@ namespace EditLord
             HeroInfo heroInfo = this.listBox3.SelectedItem as HeroInfo;
             // Smallest preset: skill 75, focus 1, attributes 3. The perk loop below only grants
             // perks that need 75 or less.
-            int num = 75;
-            int num2 = 1;
-            int num3 = 3;
+            int skillLevel = 75;
+            int focus = 1;
+            int attributeValue = 3;
             if (heroInfo != null && heroInfo.hero != null)
             {
                 heroInfo.hero.HeroDeveloper.ClearDeveloper();
                 foreach (CharacterAttribute characterAttribute in Attributes.All)
                 {
-                    this.setAttributeValue(heroInfo.hero, characterAttribute, num3);
+                    this.setAttributeValue(heroInfo.hero, characterAttribute, attributeValue);
                 }
                 foreach (SkillObject skillObject in Skills.All)
                 {
                     if (skillObject != null && skillObject.Name != null)
                     {
                         int skillValue = heroInfo.hero.GetSkillValue(skillObject);
-                        int num4 = num - skillValue;
+                        int skillGap = skillLevel - skillValue;
                         // ChangeSkillLevel is only called when the skill is below the target. A
                         // skill at 20 gets 55 added to reach 75. A skill already at or above 75 is
                         // left to the next step.
-                        if (num4 > 0)
+                        if (skillGap > 0)
                         {
-                            heroInfo.hero.HeroDeveloper.ChangeSkillLevel(skillObject, num4, true);
+                            heroInfo.hero.HeroDeveloper.ChangeSkillLevel(skillObject, skillGap, true);
                         }
 
                         // A skill at or above the target after the raise is set to it.
                         // InitializeSkillXp then rebuilds the skill's XP, which ClearDeveloper
                         // zeroed, so it matches the level, which keeps the level and XP from
                         // disagreeing.
-                        if (heroInfo.hero.GetSkillValue(skillObject) >= num)
+                        if (heroInfo.hero.GetSkillValue(skillObject) >= skillLevel)
                         {
-                            heroInfo.hero.HeroDeveloper.SetInitialSkillLevel(skillObject, num);
+                            heroInfo.hero.HeroDeveloper.SetInitialSkillLevel(skillObject, skillLevel);
                             heroInfo.hero.HeroDeveloper.InitializeSkillXp(skillObject);
                         }
-                        // This turns focus into an exact value of num2 with the same
+                        // This turns focus into the exact target value with the same
                         // subtract-the-current trick. A skill with focus 4 gets -3 and ends at 1.
-                        heroInfo.hero.HeroDeveloper.AddFocus(skillObject, num2 - heroInfo.hero.HeroDeveloper.GetFocus(skillObject), false);
+                        heroInfo.hero.HeroDeveloper.AddFocus(skillObject, focus - heroInfo.hero.HeroDeveloper.GetFocus(skillObject), false);
 
                     }
                 }
                 foreach (PerkObject perkObject in PerkObject.All)
                 {
-                    if (perkObject != null && perkObject.Name != null && (int)perkObject.RequiredSkillValue <= num)
+                    if (perkObject != null && perkObject.Name != null && (int)perkObject.RequiredSkillValue <= skillLevel)
                     {
                         setPerkValue(heroInfo.hero, perkObject, true);
                     }
