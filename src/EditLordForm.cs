@@ -415,11 +415,11 @@ namespace EditLord
                     hero.HitPoints = hero.MaxHitPoints;
                 }
             }
-            foreach (Hero hero2 in Hero.MainHero.CompanionsInParty)
+            foreach (Hero companion in Hero.MainHero.CompanionsInParty)
             {
-                if (hero2.HitPoints > hero2.MaxHitPoints)
+                if (companion.HitPoints > companion.MaxHitPoints)
                 {
-                    hero2.HitPoints = hero2.MaxHitPoints;
+                    companion.HitPoints = companion.MaxHitPoints;
                 }
             }
         }
@@ -433,36 +433,36 @@ namespace EditLord
                     // A negative XP progress is lifted to just above zero by adding its magnitude
                     // plus one. A progress of -40 gets 41 XP and ends at 1. The same rule is
                     // applied below to the spouse, each child and each companion in the party.
-                    Hero.MainHero.HeroDeveloper.AddSkillXp(skillObject, (float)(Hero.MainHero.HeroDeveloper.GetSkillXpProgress(skillObject) * -1 + 1), false, false);
+                    Hero.MainHero.HeroDeveloper.AddSkillXp(skillObject, Hero.MainHero.HeroDeveloper.GetSkillXpProgress(skillObject) * -1 + 1, false, false);
                 }
             }
             if (Hero.MainHero.Spouse != null)
             {
-                foreach (SkillObject skillObject2 in Skills.All)
+                foreach (SkillObject skillObject in Skills.All)
                 {
-                    if (Hero.MainHero.Spouse.HeroDeveloper.GetSkillXpProgress(skillObject2) < 0)
+                    if (Hero.MainHero.Spouse.HeroDeveloper.GetSkillXpProgress(skillObject) < 0)
                     {
-                        Hero.MainHero.Spouse.HeroDeveloper.AddSkillXp(skillObject2, (float)(Hero.MainHero.Spouse.HeroDeveloper.GetSkillXpProgress(skillObject2) * -1 + 1), false, false);
+                        Hero.MainHero.Spouse.HeroDeveloper.AddSkillXp(skillObject, Hero.MainHero.Spouse.HeroDeveloper.GetSkillXpProgress(skillObject) * -1 + 1, false, false);
                     }
                 }
             }
             foreach (Hero hero in Hero.MainHero.Children)
             {
-                foreach (SkillObject skillObject3 in Skills.All)
+                foreach (SkillObject skillObject in Skills.All)
                 {
-                    if (hero.HeroDeveloper.GetSkillXpProgress(skillObject3) < 0)
+                    if (hero.HeroDeveloper.GetSkillXpProgress(skillObject) < 0)
                     {
-                        hero.HeroDeveloper.AddSkillXp(skillObject3, (float)(hero.HeroDeveloper.GetSkillXpProgress(skillObject3) * -1 + 1), false, false);
+                        hero.HeroDeveloper.AddSkillXp(skillObject, hero.HeroDeveloper.GetSkillXpProgress(skillObject) * -1 + 1, false, false);
                     }
                 }
             }
-            foreach (Hero hero2 in Hero.MainHero.CompanionsInParty)
+            foreach (Hero companion in Hero.MainHero.CompanionsInParty)
             {
-                foreach (SkillObject skillObject4 in Skills.All)
+                foreach (SkillObject skillObject in Skills.All)
                 {
-                    if (hero2.HeroDeveloper.GetSkillXpProgress(skillObject4) < 0)
+                    if (companion.HeroDeveloper.GetSkillXpProgress(skillObject) < 0)
                     {
-                        hero2.HeroDeveloper.AddSkillXp(skillObject4, (float)(hero2.HeroDeveloper.GetSkillXpProgress(skillObject4) * -1 + 1), false, false);
+                        companion.HeroDeveloper.AddSkillXp(skillObject, companion.HeroDeveloper.GetSkillXpProgress(skillObject) * -1 + 1, false, false);
                     }
                 }
             }
